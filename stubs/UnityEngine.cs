@@ -252,7 +252,7 @@ namespace UnityEngine
             {
                 Vector3 to = col.transform.position - ray.origin;
                 float along = Vector3.Dot(to, ray.direction);
-                if (along >= 0 && along < nearest && (to - ray.direction * along).magnitude <= 0.5f)
+                if (along > 0 && along < nearest && to.magnitude > 0.5f && (to - ray.direction * along).magnitude <= 0.5f)
                 {
                     nearest = along;
                     hit.transform = col.transform;
