@@ -180,7 +180,7 @@ public class JobTests {
     [Fact]
     public void ProbabilityAtItsBounds()
     {
-        for (int i = 0; i < 200; i++)
+        for (int i = 0; i < 1000; i++)
         {
             Assert.False(game.ui.Probability(1));
             Assert.True(game.ui.Probability(101));
