@@ -35,13 +35,12 @@ public class Game {
     }
 
     // A collider tagged tag, 10 units from the gun at that angle.
-    static GameObject Place(string name, string tag, float degrees, Transform parent = null)
+    static void Place(string name, string tag, float degrees, Transform parent = null)
     {
         var o = Make(name, true, parent);
         o.tag = tag;
         o.transform.position = Quaternion.Euler(0, degrees, 0) * Vector3.forward * 10;
         o.AddComponent<Collider>();
-        return o;
     }
 
     // Target i (1 to N) stands at 20 * i degrees; Roads at -45, traffic at -90, BulletCollide at -135.
