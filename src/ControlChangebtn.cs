@@ -48,6 +48,8 @@ public class ControlChangebtn : MonoBehaviour {
             SteeringButton.SetActive(true);
             LeftRightButton.SetActive(false);
             MobileTiltButton.SetActive(false);
+            LeftMove.SetActive(false);
+            RightMove.SetActive(false);
             rcc.ChangeController(index);
         }
         if (index == 2)

@@ -32,7 +32,7 @@ public class JobTests {
         Assert.Contains("mode 1 [SteeringButton]", game.Do("control"));
         Assert.Contains("mode 2 [LeftRightButton]", game.Do("control"));
         Assert.Contains("mode 0 [MobileTiltButton LeftMove RightMove]", game.Do("control"));
-        Assert.Contains("mode 1 [SteeringButton LeftMove RightMove]", game.Do("control"));
+        Assert.Contains("mode 1 [SteeringButton]", game.Do("control"));
     }
 
     [Fact]
