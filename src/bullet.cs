@@ -5,12 +5,12 @@ public class bullet : MonoBehaviour {
     public GameObject flare;
 
 
-    GameObject EText;
+    GameObject countText;
     public GameObject point;
     // Use this for initialization
     void Start () {
         
-        EText = GameObject.FindGameObjectWithTag("Count");
+        countText = GameObject.FindGameObjectWithTag("Count");
          float msgRotation = GameObject.Find("Car_Texture").transform.eulerAngles.y;
         // The bullet travels along its local up axis at 150 units per second and always removes
         // itself after 2 seconds.
@@ -24,16 +24,16 @@ public class bullet : MonoBehaviour {
         // second, and then removes the bullet at once.
         if (col.gameObject.tag == "Roads" || col.gameObject.tag == "traffic")
         {
-            GameObject flare12 = (GameObject)Instantiate(Resources.Load("456", typeof(GameObject)));
-            flare12.transform.position = this.gameObject.transform.position;
+            GameObject effect = (GameObject)Instantiate(Resources.Load("456", typeof(GameObject)));
+            effect.transform.position = this.gameObject.transform.position;
 
-            Destroy(flare12, 1f);
+            Destroy(effect, 1f);
             Destroy(this.gameObject);
             
         }
         // The active object tagged "Count" tells which level is running; its name picks the goal
         // and the slot in CountTexts.
-        EText = GameObject.FindGameObjectWithTag("Count");
+        countText = GameObject.FindGameObjectWithTag("Count");
         if (col.gameObject.tag == "Flesh")
         {
            
@@ -46,7 +46,7 @@ public class bullet : MonoBehaviour {
             // Each level N block raises the shared counter, shows "Count/N" in slot N-1 and calls
             // onComplete when the count reaches exactly N. A count that skips past N never
             // completes the level, so Count must be reset before each level.
-            if (EText.name == "Level-2Text")
+            if (countText.name == "Level-2Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[1].text =LevelManagers.Count.ToString()+"/2";
@@ -62,7 +62,7 @@ public class bullet : MonoBehaviour {
                 
             }
 
-            if (EText.name == "Level-3Text")
+            if (countText.name == "Level-3Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[2].text = LevelManagers.Count.ToString() + "/3";
@@ -76,7 +76,7 @@ public class bullet : MonoBehaviour {
 
             }
 
-            if (EText.name == "Level-4Text")
+            if (countText.name == "Level-4Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[3].text = LevelManagers.Count.ToString() + "/4";
@@ -90,7 +90,7 @@ public class bullet : MonoBehaviour {
 
             }
 
-            if (EText.name == "Level-5Text")
+            if (countText.name == "Level-5Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[4].text = LevelManagers.Count.ToString() + "/5";
@@ -104,7 +104,7 @@ public class bullet : MonoBehaviour {
 
             }
 
-            if (EText.name == "Level-6Text")
+            if (countText.name == "Level-6Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[5].text = LevelManagers.Count.ToString() + "/6";
@@ -118,7 +118,7 @@ public class bullet : MonoBehaviour {
 
             }
 
-            if (EText.name == "Level-7Text")
+            if (countText.name == "Level-7Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[6].text = LevelManagers.Count.ToString() + "/7";
@@ -132,7 +132,7 @@ public class bullet : MonoBehaviour {
 
             }
 
-            if (EText.name == "Level-8Text")
+            if (countText.name == "Level-8Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[7].text = LevelManagers.Count.ToString() + "/8";
@@ -146,7 +146,7 @@ public class bullet : MonoBehaviour {
 
             }
 
-            if (EText.name == "Level-9Text")
+            if (countText.name == "Level-9Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[8].text = LevelManagers.Count.ToString() + "/9";
@@ -160,7 +160,7 @@ public class bullet : MonoBehaviour {
 
             }
 
-            if (EText.name == "Level-10Text")
+            if (countText.name == "Level-10Text")
             {
                 LevelManagers.Count++;
                 LevelManagers.ls.CountTexts[9].text = LevelManagers.Count.ToString() + "/10";
