@@ -8,7 +8,7 @@ public class HitMarkColor : MonoBehaviour {
     public Transform origin;
     public Transform target;
     
-    Ray rays;
+    Ray ray;
     float range;
     RaycastHit hit;
     // Update is called once per frame
@@ -16,10 +16,10 @@ public class HitMarkColor : MonoBehaviour {
     private void Update()
     {
 
-        rays = new Ray(gameObject.transform.position,  transform.forward);
+        ray = new Ray(gameObject.transform.position,  transform.forward);
 
         // The crosshair turns red once the ray hits a target, and nothing here ever sets it back.
-        if (Physics.Raycast(rays, out hit))
+        if (Physics.Raycast(ray, out hit))
 
         {
             if (hit.transform.tag == "Flesh")
