@@ -47,7 +47,7 @@ public class UIData : MonoBehaviour
         Debug.Log("开始调用安卓");
         // No null check here, so this throws if the activity lookup failed or the game runs
         // outside Android.
-        s_jo.CallStatic("showAdInGame"); ;
+        s_jo.CallStatic("showAdInGame");
         Debug.Log("显示广告0");
     }
     public void ShowAdXX()
@@ -68,7 +68,7 @@ public class UIData : MonoBehaviour
         // The banner calls are guarded, so they quietly do nothing when no activity handle exists.
         if (s_jo != null)
         {
-            s_jo.CallStatic("showBannerInGame"); ;
+            s_jo.CallStatic("showBannerInGame");
         }
         Debug.Log("显示广告3");
     }
@@ -113,10 +113,10 @@ public class UIData : MonoBehaviour
     {
         // The match uses the local long date text, so a change of culture or time zone can make
         // the same day appear new.
-        if (!PlayerPrefs.GetString("AllDay").Contains((DateTime.Now.ToLongDateString()).ToString()))
+        if (!PlayerPrefs.GetString("AllDay").Contains(DateTime.Now.ToLongDateString()))
         {
             string daysSet = PlayerPrefs.GetString("AllDay");
-            PlayerPrefs.SetString("AllDay", daysSet + '/' + (DateTime.Now.ToLongDateString()).ToString());
+            PlayerPrefs.SetString("AllDay", daysSet + '/' + DateTime.Now.ToLongDateString());
             return true;
         }
         else
@@ -142,8 +142,8 @@ public class UIData : MonoBehaviour
     /// </summary>
     public bool Probability(int id)
     {
-        int isClick=UnityEngine.Random.Range(1, 101);
-        if (isClick < id)
+        int roll=UnityEngine.Random.Range(1, 101);
+        if (roll < id)
         {
             return true;
         }
@@ -156,7 +156,6 @@ public class UIData : MonoBehaviour
     public void buysuccess(string pid)
     {
 
-        GameObject Mx=GameObject.Find("Menu");
         // Only the "removeads" product is handled; its flag is saved and the banner and ads button
         // are hidden at once.
         if (pid == "removeads")
