@@ -29,7 +29,7 @@ public class FireButton : MonoBehaviour {
        
         fire = true;
         // Exactly one bullet is fired per press; holding the button does not repeat the shot.
-        GameObject C_bullet = Instantiate(BulletPrefeb, Fireside.transform.position, Fireside.transform.rotation);
+        Instantiate(BulletPrefeb, Fireside.transform.position, Fireside.transform.rotation);
         // The muzzle images stay visible for 0.1 seconds.
         Invoke("imgfalse", 0.1f);
     }
