@@ -88,6 +88,7 @@ public class Game {
         g.manager.CompletePanel = Make("LevelComplete", false);
 
         g.ui = Make("UIData").AddComponent<UIData>();
+        Make("Menu");
         g.adsBtn = Make("adsBtn");
         Make("Script").AddComponent<LevelSelection>();
         g.Do("aim 0");

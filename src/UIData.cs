@@ -156,6 +156,7 @@ public class UIData : MonoBehaviour
     public void buysuccess(string pid)
     {
 
+        GameObject Mx=GameObject.Find("Menu");
         // Only the "removeads" product is handled; its flag is saved and the banner and ads button
         // are hidden at once.
         if (pid == "removeads")
